@@ -565,7 +565,7 @@ namespace NetSwitch2._0 {
 			sdi = di.GetDirectories();
 			ListBox1.Items.Clear();
 			foreach (DirectoryInfo l in sdi) {
-				ListBox1.Items.Add(l.ToString());
+				ListBox1.Items.Add(l.Name);
 			}
 
 		}
@@ -646,7 +646,7 @@ namespace NetSwitch2._0 {
 			// Only this path checks that the folder exists; the list-based Button2 path takes the
 			// name from loadconf.
 			if (!Directory.Exists(selectedconf)) {
-				Interaction.MsgBox("The '" + conftoload + "' configuration does not exists !", MsgBoxStyle.OKOnly);
+				Interaction.MsgBox("The '" + conftoload + "' configuration does not exists !", MsgBoxStyle.OkOnly);
 				ProjectData.EndApp();
 			}
 			this.Cursor = Cursors.WaitCursor;
