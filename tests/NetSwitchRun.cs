@@ -39,12 +39,16 @@ namespace NetSwitch.Tests {
 		/// <summary>Waits until a window of this exact name is shown and gives its id.</summary>
 		public string WaitFor(string name) {
 			string id = "";
-			Assert.True(Until(() => (id = Xdotool("search", "--name", "^" + name + "$")) != ""), "no window " + name);
+			Assert.True(Until(() => (id = Find(name)) != ""), "no window " + name);
 			return id.Split('\n')[0];
 		}
 
 		public bool Shown(string name) {
-			return Xdotool("search", "--name", "^" + name + "$") != "";
+			return Find(name) != "";
+		}
+
+		static string Find(string name) {
+			return Xdotool("search", "--onlyvisible", "--name", "^" + name + "$");
 		}
 
 		public void Click(string name) {
