@@ -1,6 +1,8 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
+using System.Xml.Linq;
 using System.Threading;
 using Xunit;
 
@@ -14,13 +16,16 @@ namespace NetSwitch.Tests {
 	public sealed class NetSwitchRun : IDisposable {
 		static readonly string Root = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../.."));
 		readonly string temp = Directory.CreateTempSubdirectory("netswitch").FullName;
-		public readonly string Program, Home;
+		public readonly string Program, Home, Netsh, Settings;
 		public Process Process;
 
 		public NetSwitchRun(params string[] configs) {
 			Program = Path.Combine(temp, "program");
 			Home = Path.Combine(temp, "home");
-			Directory.CreateDirectory(Home);
+			Netsh = Path.Combine(Home, ".netsh/interface-ip");
+			Settings = Path.Combine(Home, ".mono/registry/CurrentUser/software/microsoft/windows/currentversion/internet settings/values.xml");
+			Directory.CreateDirectory(Path.GetDirectoryName(Netsh));
+			Directory.CreateDirectory(Path.GetDirectoryName(Settings));
 			Directory.CreateDirectory(Program);
 			foreach (string file in Directory.GetFiles(Path.Combine(Root, "src/bin/Debug/net48")))
 				File.Copy(file, Path.Combine(Program, Path.GetFileName(file)));
@@ -33,7 +38,7 @@ namespace NetSwitch.Tests {
 			info.Environment["HOME"] = Home;
 			info.Environment["NETSWITCH_EXE"] = Path.Combine(Program, "netswitch2.0.exe");
 			Process = System.Diagnostics.Process.Start(info);
-			WaitFor("Save current configuration");
+			if (args.Length == 0) WaitFor("Save current configuration");
 		}
 
 		/// <summary>Waits until a window of this exact name is shown and gives its id.</summary>
@@ -65,6 +70,14 @@ namespace NetSwitch.Tests {
 			WaitFor(button);
 			Xdotool(keys.Length == 0 ? new[] { "key", "Return" } : Prepend("key", keys));
 			Until(() => !Shown(button));
+		}
+
+		/// <summary>Gives a proxy value from Mono's registry file, once the program has written it there.</summary>
+		public string Proxy(string name, string expected) {
+			string value = null;
+			Until(() => File.Exists(Settings) && (value = XDocument.Load(Settings).Root.Elements("value")
+				.Where(v => (string)v.Attribute("name") == name).Select(v => v.Value).FirstOrDefault()) == expected);
+			return value;
 		}
 
 		public void Type(string text) {
