@@ -65,18 +65,27 @@ namespace NetSwitch.Tests {
 			Xdotool("mousemove", "--window", WaitFor("Saved Configurations"), "10", (23 + 14 * row).ToString(), "click", "1");
 		}
 
-		/// <summary>Answers the message box that shows this button: Return for the default, or other keys.</summary>
-		public void Answer(string button, params string[] keys) {
-			WaitFor(button);
-			Xdotool(keys.Length == 0 ? new[] { "key", "Return" } : Prepend("key", keys));
-			Until(() => !Shown(button));
+		/// <summary>Answers the box that shows this window with Return (OK, or Yes, the default).</summary>
+		public void Answer(string window) {
+			WaitFor(window);
+			Xdotool("key", "Return");
+			Until(() => !Shown(window));
 		}
 
 		/// <summary>Gives a proxy value from Mono's registry file, once the program has written it there.</summary>
 		public string Proxy(string name, string expected) {
 			string value = null;
-			Until(() => File.Exists(Settings) && (value = XDocument.Load(Settings).Root.Elements("value")
-				.Where(v => (string)v.Attribute("name") == name).Select(v => v.Value).FirstOrDefault()) == expected);
+			Until(() => {
+				// Mono may be writing the file: a read that fails is tried again.
+				try {
+					value = XDocument.Load(Settings).Root.Elements("value")
+						.Where(v => (string)v.Attribute("name") == name).Select(v => v.Value).FirstOrDefault();
+				}
+				catch (Exception) {
+					value = null;
+				}
+				return value == expected;
+			});
 			return value;
 		}
 
@@ -94,13 +103,6 @@ namespace NetSwitch.Tests {
 				Thread.Sleep(200);
 			}
 			return false;
-		}
-
-		static string[] Prepend(string first, string[] rest) {
-			var all = new string[rest.Length + 1];
-			all[0] = first;
-			rest.CopyTo(all, 1);
-			return all;
 		}
 
 		static string Xdotool(params string[] args) {
