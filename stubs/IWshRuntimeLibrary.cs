@@ -23,7 +23,7 @@ namespace IWshRuntimeLibrary {
 		}
 
 		public void Save() {
-			System.IO.File.WriteAllLines(path, new string[] {
+			File.WriteAllLines(path, new string[] {
 				"TargetPath=" + TargetPath,
 				"Arguments=" + Arguments,
 				"WorkingDirectory=" + WorkingDirectory,

@@ -23,17 +23,22 @@ namespace NetSwitch.Tests {
 			Assert.Equal("<local>", run.Proxy("ProxyOverride", "<local>"));
 		}
 
+		/// <summary>Save current configuration, the name typed in its InputBox, then OK on the message that follows.</summary>
+		static void SaveAs(NetSwitchRun run, string name) {
+			run.Click("Save current configuration");
+			run.WaitFor("New Network Config");
+			run.Type(name);
+			run.Answer("New Network Config");
+			run.Answer("OK");
+		}
+
 		[Fact]
 		public void SaveWritesTheNetshDumpAndTheProxyValues() {
 			using var run = new NetSwitchRun();
 			File.WriteAllText(run.Netsh, Static);
 			File.WriteAllText(run.Settings, Proxy);
 			run.Start();
-			run.Click("Save current configuration");
-			run.WaitFor("New Network Config");
-			run.Type("Office");
-			run.Answer("New Network Config");
-			run.Answer("OK");
+			SaveAs(run, "Office");
 			Assert.Contains("pushd interface ip\n\n" + Static, File.ReadAllText(Path.Combine(run.Program, "Office/netshdump.txt")));
 			Assert.Equal(new[] { "1", "proxy:8080", "<local>" }, File.ReadAllLines(Path.Combine(run.Program, "Office/proxyset.txt")));
 		}
@@ -42,11 +47,7 @@ namespace NetSwitch.Tests {
 		public void SaveRefusesAnExistingName() {
 			using var run = WithHome();
 			run.Start();
-			run.Click("Save current configuration");
-			run.WaitFor("New Network Config");
-			run.Type("Home");
-			run.Answer("New Network Config");
-			run.Answer("OK");
+			SaveAs(run, "Home");
 			Assert.Equal("1\r\nproxy:8080\r\n<local>\r\n", File.ReadAllText(Path.Combine(run.Program, "Home/proxyset.txt")));
 			Assert.StartsWith("# Home", File.ReadAllText(Path.Combine(run.Program, "Home/netshdump.txt")));
 		}
