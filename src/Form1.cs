@@ -466,6 +466,7 @@ namespace NetSwitch2._0 {
 				w.WriteLine(sKey.GetValue("ProxyEnable"));
 				w.WriteLine(sKey.GetValue("ProxyServer"));
 				w.WriteLine(sKey.GetValue("ProxyOverride"));
+				sKey.Close();
 				sKey=null;				
 				w.Close();
 				w=null;
@@ -519,13 +520,14 @@ namespace NetSwitch2._0 {
 				RegistryKey sKey=Microsoft.Win32.Registry.CurrentUser;
 				StreamReader sr= new StreamReader(selectedconf.ToString() + "\\" + "proxyset.txt");
 				sKey=sKey.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Internet Settings", true);
-				// The first line must parse as an integer; an empty line here, from a missing
-				// ProxyEnable at save time, makes the conversion fail.
-				sKey.SetValue("ProxyEnable",Conversions.ToInteger(sr.ReadLine()));
+				// An empty first line, from a missing ProxyEnable at save time, is taken as 0
+				// (proxy off).
+				sKey.SetValue("ProxyEnable",Conversions.ToInteger(Conversion.Val(sr.ReadLine())));
 				// ReadLine returns null past the end of the file, so a proxyset.txt with fewer
 				// than three lines throws here before the registry is fully written.
 				sKey.SetValue("ProxyServer",sr.ReadLine().ToString());
 				sKey.SetValue("ProxyOverride",sr.ReadLine().ToString());
+				sKey.Close();
 				sKey=null;								
 				sr.Close();
 				sr=null;
@@ -671,9 +673,10 @@ namespace NetSwitch2._0 {
 			// any proxy value changes. The netsh step has already run by then.
 			StreamReader sr= new StreamReader(selectedconf.ToString() + "\\" + "proxyset.txt");
 			sKey=sKey.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Internet Settings", true);			
-			sKey.SetValue("ProxyEnable",Conversions.ToInteger(sr.ReadLine()));			
+			sKey.SetValue("ProxyEnable",Conversions.ToInteger(Conversion.Val(sr.ReadLine())));			
 			sKey.SetValue("ProxyServer",sr.ReadLine().ToString());			
 			sKey.SetValue("ProxyOverride",sr.ReadLine().ToString());			
+			sKey.Close();
 			sKey=null;
 			
 			sr.Close();

@@ -63,6 +63,21 @@ namespace NetSwitch.Tests {
 			AssertHomeApplied(run);
 		}
 
+		/// <summary>Saved while ProxyEnable was missing, the configuration's first proxy line is empty.</summary>
+		[Fact]
+		public void LoadTakesAnEmptyProxyEnableAsOff() {
+			using var run = WithHome();
+			File.WriteAllText(Path.Combine(run.Program, "Home/proxyset.txt"), "\r\nhome:3128\r\n\r\n");
+			File.WriteAllText(run.Settings, Proxy);
+			run.Start();
+			run.Select(0);
+			run.Click("Load a saved  configuration");
+			run.Answer("Yes");
+			run.Answer("OK");
+			Assert.Equal("home:3128", run.Proxy("ProxyServer", "home:3128"));
+			Assert.Equal("0", run.Proxy("ProxyEnable", "0"));
+		}
+
 		[Fact]
 		public void ShortcutPointsAtTheProgramWithTheQuotedName() {
 			using var run = WithHome();
