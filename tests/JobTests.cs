@@ -32,6 +32,14 @@ namespace NetSwitch.Tests {
 			run.Answer("OK");
 		}
 
+		/// <summary>Load a saved configuration on the list's first item, then Yes and OK on the messages that follow.</summary>
+		static void LoadFirst(NetSwitchRun run) {
+			run.Select(0);
+			run.Click("Load a saved  configuration");
+			run.Answer("Yes");
+			run.Answer("OK");
+		}
+
 		[Fact]
 		public void SaveWritesTheNetshDumpAndTheProxyValues() {
 			using var run = new NetSwitchRun();
@@ -56,10 +64,7 @@ namespace NetSwitch.Tests {
 		public void LoadAppliesTheSelectedConfiguration() {
 			using var run = WithHome();
 			run.Start();
-			run.Select(0);
-			run.Click("Load a saved  configuration");
-			run.Answer("Yes");
-			run.Answer("OK");
+			LoadFirst(run);
 			AssertHomeApplied(run);
 		}
 
@@ -70,10 +75,7 @@ namespace NetSwitch.Tests {
 			File.WriteAllText(Path.Combine(run.Program, "Home/proxyset.txt"), "\r\nhome:3128\r\n\r\n");
 			File.WriteAllText(run.Settings, Proxy);
 			run.Start();
-			run.Select(0);
-			run.Click("Load a saved  configuration");
-			run.Answer("Yes");
-			run.Answer("OK");
+			LoadFirst(run);
 			Assert.Equal("home:3128", run.Proxy("ProxyServer", "home:3128"));
 			Assert.Equal("0", run.Proxy("ProxyEnable", "0"));
 		}
