@@ -65,10 +65,10 @@ namespace NetSwitch.Tests {
 			Xdotool("mousemove", "--window", WaitFor("Saved Configurations"), "10", (23 + 14 * row).ToString(), "click", "1");
 		}
 
-		/// <summary>Answers the box that shows this window with Return (OK, or Yes, the default).</summary>
+		/// <summary>Answers the box that shows this window with Return (OK, or Yes, the default),
+		/// the pointer on it: with no window manager, the keyboard may follow the pointer.</summary>
 		public void Answer(string window) {
-			WaitFor(window);
-			Xdotool("key", "Return");
+			Xdotool("mousemove", "--window", WaitFor(window), "5", "5", "key", "Return");
 			Until(() => !Shown(window));
 		}
 
