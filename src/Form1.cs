@@ -402,8 +402,8 @@ namespace NetSwitch2._0 {
 			// ObjTst compares as text, so both an empty name and a cancelled InputBox, which also
 			// returns an empty string, take the else branch.
 			if (ObjectType.ObjTst(name, "", false) != 0) {
-				string strResults,cf;
-				Process netsh = new Process();
+				string strResults;
+				Process netsh;
 				ProcessStartInfo info = new ProcessStartInfo();
 				DirectoryInfo di;
 				this.Cursor = Cursors.WaitCursor;
@@ -419,7 +419,6 @@ namespace NetSwitch2._0 {
 				}
 
 				di = Directory.CreateDirectory(Application.StartupPath + "\\" + Conversions.ToString(name));
-				netsh = new Process();
 				info.FileName = "netsh";
 				info.WindowStyle = ProcessWindowStyle.Hidden;
 				info.CreateNoWindow = true;
