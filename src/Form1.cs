@@ -413,7 +413,7 @@ namespace NetSwitch2._0 {
 				// An existing folder stops the save, so a saved configuration is never overwritten
 				// in place. It has to be deleted first.
 				if (di.Exists) {
-					Interaction.MsgBox("Configuration already exists ! please change the name for the current configuration to be saved.", 0, null);
+					Interaction.MsgBox("Configuration already exists ! please change the name for the current configuration to be saved.", MsgBoxStyle.OkOnly, null);
 					this.Cursor = Cursors.Default;
 					return;
 				}
@@ -475,10 +475,10 @@ namespace NetSwitch2._0 {
 				ListBox1.Items.Clear();
 				loadconf();
 				this.Cursor = Cursors.Default;
-				Interaction.MsgBox("Configuration Saved !", 0, null);
+				Interaction.MsgBox("Configuration Saved !", MsgBoxStyle.OkOnly, null);
 			}
 			else {
-				Interaction.MsgBox("No Configuration specified !", 0, null);
+				Interaction.MsgBox("No Configuration specified !", MsgBoxStyle.OkOnly, null);
 			}
 		}
 
@@ -533,10 +533,10 @@ namespace NetSwitch2._0 {
 				TextBox2.Text = TextBox2.Text + "Proxy settings restored \r\n";
 
 				this.Cursor = Cursors.Default;
-				Interaction.MsgBox("Configuration Applied !", 0, null);
+				Interaction.MsgBox("Configuration Applied !", MsgBoxStyle.OkOnly, null);
 			}
 			else {
-				Interaction.MsgBox("No Configuration selected !", 0, null);
+				Interaction.MsgBox("No Configuration selected !", MsgBoxStyle.OkOnly, null);
 			}
 		}
 
@@ -586,7 +586,7 @@ namespace NetSwitch2._0 {
 
 		private void Button5_Click(System.Object sender, System.EventArgs e) {
 			if (ListBox1.SelectedIndex < 0) {
-				Interaction.MsgBox("No Configuration selected !", 0, null);
+				Interaction.MsgBox("No Configuration selected !", MsgBoxStyle.OkOnly, null);
 				return;
 			}
 			string todel = Conversions.ToString(ObjectType.StrCatObj(Application.StartupPath + "\\" + ListBox1.SelectedItem + "\\", null));			
@@ -622,10 +622,10 @@ namespace NetSwitch2._0 {
 				oShortcut.IconLocation = Application.StartupPath + "\\netw.ico";
 				oShortcut.Save();
 
-				Interaction.MsgBox("Shortcut created for " + Conversions.ToString(ObjectType.StrCatObj(ListBox1.SelectedItem, null)), 0, null);
+				Interaction.MsgBox("Shortcut created for " + Conversions.ToString(ObjectType.StrCatObj(ListBox1.SelectedItem, null)), MsgBoxStyle.OkOnly, null);
 			}
 			else {
-				Interaction.MsgBox("Please select a network configuration !", 0, null);
+				Interaction.MsgBox("Please select a network configuration !", MsgBoxStyle.OkOnly, null);
 			}
 		}
 
@@ -684,7 +684,7 @@ namespace NetSwitch2._0 {
 
 			this.Cursor = Cursors.Default;
 
-			Interaction.MsgBox("Configuration '" + conftoload + "' Applied !", 0,null);
+			Interaction.MsgBox("Configuration '" + conftoload + "' Applied !", MsgBoxStyle.OkOnly, null);
 			ProjectData.EndApp();
 		}
 	
