@@ -398,10 +398,10 @@ namespace NetSwitch2._0 {
 		#endregion
 
 		private void Button1_Click(System.Object sender, System.EventArgs e) {
-			object name = Interaction.InputBox("Please input a name for the current network config", "New Network Config", "", -1, -1);
-			// ObjTst compares as text, so both an empty name and a cancelled InputBox, which also
-			// returns an empty string, take the else branch.
-			if (ObjectType.ObjTst(name, "", false) != 0) {
+			string name = Interaction.InputBox("Please input a name for the current network config", "New Network Config", "", -1, -1);
+			// A cancelled InputBox also returns an empty string, so both an empty name and a cancel
+			// take the else branch.
+			if (name != "") {
 				string strResults;
 				Process netsh;
 				ProcessStartInfo info = new ProcessStartInfo();
@@ -409,7 +409,7 @@ namespace NetSwitch2._0 {
 				this.Cursor = Cursors.WaitCursor;
 				// Each saved configuration is a subfolder of the program folder named as the user
 				// typed it. The list and the shortcut arguments depend on this layout.
-				di = new DirectoryInfo(Application.StartupPath + "\\" + Conversions.ToString(name));				
+				di = new DirectoryInfo(Application.StartupPath + "\\" + name);				
 				// An existing folder stops the save, so a saved configuration is never overwritten
 				// in place. It has to be deleted first.
 				if (di.Exists) {
@@ -418,7 +418,7 @@ namespace NetSwitch2._0 {
 					return;
 				}
 
-				di = Directory.CreateDirectory(Application.StartupPath + "\\" + Conversions.ToString(name));
+				di = Directory.CreateDirectory(Application.StartupPath + "\\" + name);
 				info.FileName = "netsh";
 				info.WindowStyle = ProcessWindowStyle.Hidden;
 				info.CreateNoWindow = true;
@@ -437,9 +437,9 @@ namespace NetSwitch2._0 {
 				Byte[] data= new System.Text.UTF8Encoding(true).GetBytes(strResults);				        
 				// Create then close truncates or makes an empty file, so the OpenWrite below
 				// always starts from zero length and no stale tail from an older dump remains.
-				fs=System.IO.File.Create(Application.StartupPath + "\\" + Conversions.ToString(name) + "\\netshdump.txt");
+				fs=System.IO.File.Create(Application.StartupPath + "\\" + name + "\\netshdump.txt");
 				fs.Close();
-				fs=System.IO.File.OpenWrite(Application.StartupPath + "\\" + Conversions.ToString(name) + "\\netshdump.txt");				
+				fs=System.IO.File.OpenWrite(Application.StartupPath + "\\" + name + "\\netshdump.txt");				
 				fs.Write(data,0,data.Length);
 				fs.Close();
 
@@ -452,10 +452,10 @@ namespace NetSwitch2._0 {
 				netsh.Dispose();
 
 				// salvo i setting del proxy
-				FileStream Fs = System.IO.File.Create(Application.StartupPath + "\\" + Conversions.ToString(name) + "\\proxyset.txt");
+				FileStream Fs = System.IO.File.Create(Application.StartupPath + "\\" + name + "\\proxyset.txt");
 				Fs.Close();
 				Fs=null;
-				StreamWriter w = new StreamWriter(Application.StartupPath + "\\" + name.ToString()  + "\\proxyset.txt");				
+				StreamWriter w = new StreamWriter(Application.StartupPath + "\\" + name  + "\\proxyset.txt");				
 				RegistryKey sKey=Microsoft.Win32.Registry.CurrentUser;
 				sKey=sKey.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Internet Settings", true);
 				// Three lines are written in a fixed order: ProxyEnable, ProxyServer,
@@ -494,7 +494,7 @@ namespace NetSwitch2._0 {
 
 				// The path ends with a backslash, and a second one is added before the file name
 				// below. Windows treats the doubled separator as a single one.
-				selectedconf = Conversions.ToString(ObjectType.StrCatObj(Application.StartupPath + "\\" + ListBox1.SelectedItem + "\\", null));
+				selectedconf = Application.StartupPath + "\\" + ListBox1.SelectedItem + "\\";
 
 				this.Cursor = Cursors.WaitCursor;
 				Process netz = new Process();
@@ -517,7 +517,7 @@ namespace NetSwitch2._0 {
 				netz.Dispose();
 				
 				RegistryKey sKey=Microsoft.Win32.Registry.CurrentUser;
-				StreamReader sr= new StreamReader(selectedconf.ToString() + "\\" + "proxyset.txt");
+				StreamReader sr= new StreamReader(selectedconf + "\\" + "proxyset.txt");
 				sKey=sKey.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Internet Settings", true);
 				// An empty first line, from a missing ProxyEnable at save time, is taken as 0
 				// (proxy off).
@@ -589,8 +589,8 @@ namespace NetSwitch2._0 {
 				Interaction.MsgBox("No Configuration selected !", MsgBoxStyle.OkOnly, null);
 				return;
 			}
-			string todel = Conversions.ToString(ObjectType.StrCatObj(Application.StartupPath + "\\" + ListBox1.SelectedItem + "\\", null));			
-			MsgBoxResult result = Interaction.MsgBox("Delete selected configuration called '" + Conversions.ToString(ObjectType.StrCatObj(ListBox1.SelectedItem, null)) + "' ?", MsgBoxStyle.YesNo, null);
+			string todel = Application.StartupPath + "\\" + ListBox1.SelectedItem + "\\";			
+			MsgBoxResult result = Interaction.MsgBox("Delete selected configuration called '" + ListBox1.SelectedItem + "' ?", MsgBoxStyle.YesNo, null);
 			if (result == MsgBoxResult.Yes) {
 				// The folder is removed recursively along with both saved files; a No answer only
 				// refreshes the list.
@@ -607,22 +607,22 @@ namespace NetSwitch2._0 {
 				IWshRuntimeLibrary.IWshShortcut_Class oShortcut;
 				// Any older shortcut with the same name is removed first, so the shortcut always
 				// points at the current program folder.
-				if (System.IO.File.Exists(Conversions.ToString(ObjectType.StrCatObj(desktopPath + "\\NetSwitch to ", ListBox1.SelectedItem)) + ".lnk")) {
-					Microsoft.VisualBasic.FileSystem.Kill(Conversions.ToString(ObjectType.StrCatObj(desktopPath + "\\NetSwitch to ", ListBox1.SelectedItem)) + ".lnk");
+				if (System.IO.File.Exists(desktopPath + "\\NetSwitch to " + ListBox1.SelectedItem + ".lnk")) {
+					Microsoft.VisualBasic.FileSystem.Kill(desktopPath + "\\NetSwitch to " + ListBox1.SelectedItem + ".lnk");
 				}
-				oShortcut = (IWshRuntimeLibrary.IWshShortcut_Class) oShell.CreateShortcut(desktopPath + "\\NetSwitch to " + Conversions.ToString(ObjectType.StrCatObj(ListBox1.SelectedItem, null)) + ".lnk");		
+				oShortcut = (IWshRuntimeLibrary.IWshShortcut_Class) oShell.CreateShortcut(desktopPath + "\\NetSwitch to " + ListBox1.SelectedItem + ".lnk");		
 				// The target file name is fixed, so the shortcut works only if the executable has
 				// this name in the startup folder.
 				oShortcut.TargetPath = Application.StartupPath + "\\netswitch2.0.exe";
 				// The name is quoted so a configuration name containing spaces arrives as the
 				// single argument read by Form1_Load.
-				oShortcut.Arguments = "\"" + Conversions.ToString(ObjectType.StrCatObj(ListBox1.SelectedItem, null)) + "\"";
+				oShortcut.Arguments = "\"" + ListBox1.SelectedItem + "\"";
 				oShortcut.WorkingDirectory = Application.StartupPath;
 				oShortcut.Description = "Netswitch direct command";			
 				oShortcut.IconLocation = Application.StartupPath + "\\netw.ico";
 				oShortcut.Save();
 
-				Interaction.MsgBox("Shortcut created for " + Conversions.ToString(ObjectType.StrCatObj(ListBox1.SelectedItem, null)), MsgBoxStyle.OkOnly, null);
+				Interaction.MsgBox("Shortcut created for " + ListBox1.SelectedItem, MsgBoxStyle.OkOnly, null);
 			}
 			else {
 				Interaction.MsgBox("Please select a network configuration !", MsgBoxStyle.OkOnly, null);
@@ -670,7 +670,7 @@ namespace NetSwitch2._0 {
 			RegistryKey sKey=Microsoft.Win32.Registry.CurrentUser;			
 			// The reader opens before the registry key, so a missing proxyset.txt throws before
 			// any proxy value changes. The netsh step has already run by then.
-			StreamReader sr= new StreamReader(selectedconf.ToString() + "\\" + "proxyset.txt");
+			StreamReader sr= new StreamReader(selectedconf + "\\" + "proxyset.txt");
 			sKey=sKey.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Internet Settings", true);			
 			sKey.SetValue("ProxyEnable",Conversions.ToInteger(Conversion.Val(sr.ReadLine())));			
 			sKey.SetValue("ProxyServer",sr.ReadLine().ToString());			
